@@ -295,9 +295,8 @@ public class SolveCube_Script : MonoBehaviour {
 			}
 		}
 		else if (!solve) {
-			// Keyboard whole-cube turns are ignored mid-animation. Mouse drags below are not gated
-			// this way.
-			if (!isMoving)
+			// Keyboard whole-cube turns and the mouse drags below are ignored mid-animation.
+			if (!isMoving) {
 				// Check for any control inputs
 				getRotationInput();
 		
@@ -451,6 +450,9 @@ public class SolveCube_Script : MonoBehaviour {
 	                    rotateBottomCW();
 					}
 				}
+				// A release is handled once; the next one needs a press of its own.
+				hitName = "";
+			}
 			}
 			
 		} // End (!solve)

@@ -342,6 +342,8 @@ public class rubics_Script : MonoBehaviour {
 									}
 								}
 							}
+							// A release is handled once; the next one needs a press of its own.
+							hitName = string.Empty;
 						}
 				}
 			} else {

@@ -60,9 +60,9 @@ public class Host {
 		Debug.logged += line => output.WriteLine(line);
 		GUI.drawn += Show;
 		Application.quitting += () => quit = true;
-		update = Method<Action>(script, "Update");
-		onGUI = Method<Action>(script, "OnGUI");
-		Method<Action>(script, "Start")();
+		update = Method(script, "Update");
+		onGUI = Method(script, "OnGUI");
+		Method(script, "Start")();
 	}
 
 	/// <summary>Loads the scene with the script of that name attached; null if there is none.</summary>
@@ -71,9 +71,9 @@ public class Host {
 		return type == null ? null : new Host(type, output);
 	}
 
-	static T Method<T>(Component script, string name) where T : Delegate {
+	static Action Method(Component script, string name) {
 		MethodInfo method = script.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-		return method == null ? null : (T)method.CreateDelegate(typeof(T), script);
+		return method == null ? null : (Action)method.CreateDelegate(typeof(Action), script);
 	}
 
 	/// <summary>Slot NN: layer L = 1 + slot / 9 and place p = 1 + slot % 9.</summary>

@@ -10,7 +10,7 @@ using Xunit;
 /// read as Up, Left, Front, Right, Back, Down, each row by row as seen from outside.
 /// </summary>
 public class CubeTests {
-	const int Up = 0, Left = 1, Front = 2, Right = 3, Down = 5;
+	const int Up = 0, Left = 1, Front = 2, Right = 3;
 	readonly StringWriter output = new StringWriter();
 
 	Host Load(string script = "rubics_Script") {

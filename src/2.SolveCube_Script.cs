@@ -105,7 +105,7 @@ public class SolveCube_Script : MonoBehaviour {
 	private static Vector3 startMousePos;
 	private static Vector3 endMousePos;
 	
-	private static string hitName;
+	private static string hitName = "";
 	
 	private static bool isShuffling = false;
 	private static bool solve = false;

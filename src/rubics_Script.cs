@@ -28,7 +28,7 @@ public class rubics_Script : MonoBehaviour {
 	static bool isMoving;
 	static Vector3 startMousePos;
 	static Vector3 endMousePos;
-	static string hitName;
+	static string hitName = string.Empty;
 	static bool isShuffling;
 	static bool solve;
 	static bool solve2;

@@ -1544,7 +1544,7 @@ public class SolveCube_Script : MonoBehaviour {
 		// Mask -2 sets every layer bit except layer 0. This skips Default-layer objects, including
 		// the sphere's own collider if it sits on Default.
 		if(Physics.Raycast(sphereOrigin, sphereDirection, out hit, 1,-2)){
-			color = hit.collider.renderer.name+"";
+			color = hit.collider.renderer.name;
 		}
 		return color;
 	}
@@ -1552,7 +1552,7 @@ public class SolveCube_Script : MonoBehaviour {
 	void moveSide(string cube){
 		// Only the first letter is compared below. For example, a sticker reading "Blue" matches a
 		// centre named "B".
-		string cubeOrientation = cube28.transform.name+"";
+		string cubeOrientation = cube28.transform.name;
 		if(action2RotateCount == -1){
 			if(cube27.transform.name.Equals(cube)){
 				// An edge in slot 27 counts as placed only after the left-side sequence has run

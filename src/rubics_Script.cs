@@ -146,11 +146,11 @@ public class rubics_Script : MonoBehaviour {
 		// The bar is hidden both before a solve starts (0) and once it has ended (67). Example:
 		// step 33 shows (int)(33/67*100) = 49%.
 		if(solutionStep != 0 && solutionStep != 67) {
-			GUI.TextField(new Rect(Screen.width/10, Screen.height/25, (Screen.width/10)*8, Screen.height/25), "Solution " + (int)((((float)solutionStep) / 67.0f) * 100) + "% complete", countStyle);
+			GUI.TextField(new Rect(Screen.width/10, Screen.height/25, (Screen.width/10)*8, Screen.height/25), "Solution " + (int)((solutionStep / 67.0f) * 100) + "% complete", countStyle);
 		}
 		if(isShuffling) {
 			// Example: 20 of 40 shuffle moves shows 50%.
-			GUI.TextField(new Rect(Screen.width/10, Screen.height/25, (Screen.width/10)*8, Screen.height/25), "Shuffling " + (int)((((float)shuffleCount)/40.0f) * 100) + "% complete", countStyle);
+			GUI.TextField(new Rect(Screen.width/10, Screen.height/25, (Screen.width/10)*8, Screen.height/25), "Shuffling " + (int)((shuffleCount/40.0f) * 100) + "% complete", countStyle);
 				
 		}
 	}
